@@ -1,0 +1,12 @@
+using System.Web.UI.WebControls;
+
+namespace FTWebControl
+{
+    public class FTWebLabel : Label
+    {
+    }
+
+    public class FTWebButton : Button
+    {
+    }
+}

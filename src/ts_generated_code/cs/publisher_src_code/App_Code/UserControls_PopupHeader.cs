@@ -1,0 +1,3 @@
+public class UserControls_PopupHeader : System.Web.UI.UserControl
+{
+}
