@@ -17,6 +17,8 @@ field() { grep -o "<input[^>]*id=\"$1\"[^>]*>" <<< "$PAGE" | grep -o 'value="[^"
 # expect NAME=VALUE ...: each hidden field NAME renders VALUE
 expect() { for f in "$@"; do [ "$(field "${f%%=*}")" = "${f#*=}" ] || ERR="$ERR ${f%%=*}='$(field "${f%%=*}")'"; done; }
 has() { grep -q -- "$1" <<< "$PAGE" || ERR="$ERR page lacks '$1'"; }
+# hides TEXT: neither the page nor its decoded view state holds TEXT
+hides() { ! grep -q -- "$1" <<< "$PAGE$(field __VIEWSTATE | base64 -d 2> /dev/null | tr -d '\0')" || ERR="$ERR page shows '$1'"; }
 logged() { grep -q -- "$1" "$LOG" || ERR="$ERR log lacks '$1'"; }
 result() { if [ -z "$ERR" ]; then PASS=$((PASS + 1)); echo "ok: $1"; else FAIL=$((FAIL + 1)); echo "FAIL: $1:$ERR"; fi; ERR=; : > "$LOG"; }
 LISTS='EQ">Equity</option> FO">Derivatives</option> CD">Currency</option> 2026-2027">2026-2027</option> 2025-2026">2025-2026</option>'
@@ -24,11 +26,11 @@ lists() { [ "$(grep -o '[^"]*">[^<]*</option>' <<< "$PAGE" | tr '\n' ' ')" = "$L
 
 signin 'UserId=U1&GroupID=G1&Product=EQ&Key=K1&Link=2&x=1'
 expect hidUserId=U1 hidGroupID=G1 hidProductType=EQ hidKey=K1 hidBackOffice=http://localhost/BackOffice2/ \
-    hidParam1=Key=K1 hidParam2=Link=2 'hidOdinDB=Data Source=|DataDirectory|OdinProfile.db' hidDietSession=DS-U1-G1-A \
+    hidParam1=Key=K1 hidParam2=Link=2 hidOdinDB= hidDietSession=DS-U1-G1-A \
     hidBckUrlConstant=Login.aspx hidAllowExtraParam=ON hidLdBackOfficeEncryption=Y hidLDBackOfficeDataInitial=LD \
     hidLDBackOfficeClientType=W hidLDBackOfficeDataServerIP=127.0.0.1
-lists; has 'class="PopupHeader"'; has 'href="/CSS/NetNet.css"'
-result 'A. opened by link: lists from the database, hidden fields from the query, settings and session'
+lists; has 'class="PopupHeader"'; has 'href="/CSS/NetNet.css"'; hides 'OdinProfile.db'
+result 'A. opened by link: lists from the database, hidden fields from the query, settings and session, no connection string'
 
 open "$B?UserId=U1&GroupID=G1&SessionId=S1&Link=3"
 expect hidKey=S1 hidBackOffice=http://localhost/BackOffice3/

@@ -149,7 +149,7 @@ public class BackOfficeClient : FT.BasePage, System.Web.SessionState.IRequiresSe
             }
 
             hidBckUrlConstant.Value = ConfigManager.BACKOFFICE_URL_CONSTANT.ToString().Trim();
-            hidOdinDB.Value = SessionManager.GetLoggedinUser.UserInfo.OCProfileDBConString;
+            string strOdinDB = SessionManager.GetLoggedinUser.UserInfo.OCProfileDBConString;
             try
             {
                 hidDietSession.Value = CommonMethods.GetSessionId(hidUserId.Value, hidGroupID.Value, 0);  
@@ -160,7 +160,7 @@ public class BackOfficeClient : FT.BasePage, System.Web.SessionState.IRequiresSe
 
             }
 
-            DataSet ds = Reports.BindBackOfficeData(hidOdinDB.Value.ToString());
+            DataSet ds = Reports.BindBackOfficeData(strOdinDB);
             DataTable dtProduct = ds.Tables[0];
             DataTable dtYear = ds.Tables[1];
             cmbProduct.DataSource = dtProduct;
