@@ -4,7 +4,7 @@
 set -e
 cd "$(dirname "$0")"
 PORT=${1:-8080}
-SITE=$PWD/src/ts_generated_code/cs/publisher_src_code
+SITE=$PWD/src
 RUN=$(mktemp -d)
 trap 'kill $(jobs -p) 2>/dev/null; rm -rf "$RUN"' EXIT
 trap 'exit 0' INT TERM

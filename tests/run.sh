@@ -1,7 +1,7 @@
 #!/usr/bin/env bash
 # One test a job of the back-office page, then its rules: start.sh on a free port, curl through nginx with a cookie jar.
 cd "$(dirname "$0")/.."
-LOG=src/ts_generated_code/cs/publisher_src_code/App_Data/BackOffice.log
+LOG=src/App_Data/BackOffice.log
 TMP=$(mktemp -d)
 PORT=18080
 while (: < /dev/tcp/127.0.0.1/$PORT) 2> /dev/null || (: < /dev/tcp/127.0.0.1/$((PORT + 1))) 2> /dev/null; do PORT=$((PORT + 2)); done
