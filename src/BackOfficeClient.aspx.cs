@@ -86,7 +86,7 @@ public class BackOfficeClient : FT.BasePage, System.Web.SessionState.IRequiresSe
                 }
                 if (Request.QueryString["Link"] != null)
                 {
-                    flag = Convert.ToInt32(Request.QueryString["Link"].ToString());
+                    flag = Convert.ToInt32(Request.QueryString["Link"]);
                 }
             }
             else if (Request.Form != null && Request.Form.Keys.Count > 0)
@@ -131,24 +131,24 @@ public class BackOfficeClient : FT.BasePage, System.Web.SessionState.IRequiresSe
                 }
                 if (submitColl["Link"] != null)
                 {
-                    flag = Convert.ToInt32(submitColl["Link"].ToString());
+                    flag = Convert.ToInt32(submitColl["Link"]);
                 }
             }
 
             if (flag == 3)
             {
-                hidBackOffice.Value = ConfigManager.MELMENIX_BACKOFFICE3_URL.ToString().Trim();
+                hidBackOffice.Value = ConfigManager.MELMENIX_BACKOFFICE3_URL.Trim();
             }
             else if (flag == 2)
             {
-                hidBackOffice.Value = ConfigManager.MELMENIX_BACKOFFICE2_URL.ToString().Trim();
+                hidBackOffice.Value = ConfigManager.MELMENIX_BACKOFFICE2_URL.Trim();
             }
             else
             {
-                hidBackOffice.Value = ConfigManager.MELMENIX_BACKOFFICE_URL.ToString().Trim();
+                hidBackOffice.Value = ConfigManager.MELMENIX_BACKOFFICE_URL.Trim();
             }
 
-            hidBckUrlConstant.Value = ConfigManager.BACKOFFICE_URL_CONSTANT.ToString().Trim();
+            hidBckUrlConstant.Value = ConfigManager.BACKOFFICE_URL_CONSTANT.Trim();
             string strOdinDB = SessionManager.GetLoggedinUser.UserInfo.OCProfileDBConString;
             try
             {
@@ -156,7 +156,7 @@ public class BackOfficeClient : FT.BasePage, System.Web.SessionState.IRequiresSe
             }
             catch (Exception ex)
             {
-                LogWriter.WriteLog("BackOfficeClient.aspx", "Load", ex.Message.ToString());
+                LogWriter.WriteLog("BackOfficeClient.aspx", "Load", ex.Message);
 
             }
 
@@ -211,7 +211,7 @@ public class BackOfficeClient : FT.BasePage, System.Web.SessionState.IRequiresSe
         for (int i = 0; i < strUserId.Length; i++)
         {
             byte[] encryptedBytes = System.Text.Encoding.ASCII.GetBytes(strUserId.Substring(i, 1));
-            Int32 intText = (sbyte)encryptedBytes[0];
+            Int32 intText = encryptedBytes[0];
             Int32 intLoginName = 111;
 
             Int32 intKeys = intText ^ intLoginName;
@@ -252,7 +252,7 @@ public class BackOfficeClient : FT.BasePage, System.Web.SessionState.IRequiresSe
         }
         catch (Exception ex)
         {
-            LogWriter.WriteLog("BackOfficeClient.aspx", "btnReset_Click", ex.Message.ToString());
+            LogWriter.WriteLog("BackOfficeClient.aspx", "btnReset_Click", ex.Message);
         }
     }
 }
