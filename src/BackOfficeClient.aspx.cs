@@ -52,7 +52,7 @@ public class BackOfficeClient : FT.BasePage, System.Web.SessionState.IRequiresSe
             hidParam1.Value = string.Empty;
             hidParam2.Value = string.Empty;
             hidAllowExtraParam.Value = string.Empty;
-            int flag = 1;
+            int intLink = 1;
             NameValueCollection submitColl = new NameValueCollection();
             if (Request.QueryString.Count > 0)
             {
@@ -86,7 +86,7 @@ public class BackOfficeClient : FT.BasePage, System.Web.SessionState.IRequiresSe
                 }
                 if (Request.QueryString["Link"] != null)
                 {
-                    flag = Convert.ToInt32(Request.QueryString["Link"]);
+                    intLink = Convert.ToInt32(Request.QueryString["Link"]);
                 }
             }
             else if (Request.Form != null && Request.Form.Keys.Count > 0)
@@ -131,15 +131,15 @@ public class BackOfficeClient : FT.BasePage, System.Web.SessionState.IRequiresSe
                 }
                 if (submitColl["Link"] != null)
                 {
-                    flag = Convert.ToInt32(submitColl["Link"]);
+                    intLink = Convert.ToInt32(submitColl["Link"]);
                 }
             }
 
-            if (flag == 3)
+            if (intLink == 3)
             {
                 hidBackOffice.Value = ConfigManager.MELMENIX_BACKOFFICE3_URL.Trim();
             }
-            else if (flag == 2)
+            else if (intLink == 2)
             {
                 hidBackOffice.Value = ConfigManager.MELMENIX_BACKOFFICE2_URL.Trim();
             }
@@ -210,12 +210,12 @@ public class BackOfficeClient : FT.BasePage, System.Web.SessionState.IRequiresSe
         string encryptedText = string.Empty;
         for (int i = 0; i < strUserId.Length; i++)
         {
-            byte[] encryptedBytes = System.Text.Encoding.ASCII.GetBytes(strUserId.Substring(i, 1));
-            Int32 intText = encryptedBytes[0];
-            Int32 intLoginName = 111;
+            byte[] charBytes = System.Text.Encoding.ASCII.GetBytes(strUserId.Substring(i, 1));
+            Int32 intText = charBytes[0];
+            Int32 intKey = 111;
 
-            Int32 intKeys = intText ^ intLoginName;
-            encryptedText += ToHexadecimal(intKeys);
+            Int32 intEncrypted = intText ^ intKey;
+            encryptedText += ToHexadecimal(intEncrypted);
         }
         return encryptedText;
     }
