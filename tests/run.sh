@@ -1,5 +1,5 @@
 #!/usr/bin/env bash
-# One test a job of the back-office page, then its rules: start.sh on a free port, curl through nginx with a cookie jar.
+# The back-office page through nginx: start.sh on a free port, then curl with a cookie jar.
 cd "$(dirname "$0")/.."
 LOG=src/App_Data/BackOffice.log
 TMP=$(mktemp -d)
@@ -30,23 +30,23 @@ expect hidUserId=U1 hidGroupID=G1 hidProductType=EQ hidKey=K1 hidBackOffice=http
     hidBckUrlConstant=Login.aspx hidAllowExtraParam=ON hidLdBackOfficeEncryption=Y hidLDBackOfficeDataInitial=LD \
     hidLDBackOfficeClientType=W hidLDBackOfficeDataServerIP=127.0.0.1
 lists; has 'class="PopupHeader"'; has 'href="/CSS/NetNet.css"'; hides 'OdinProfile.db'
-result 'A. opened by link: lists from the database, hidden fields from the query, settings and session, no connection string'
+result 'opened by link: lists from the database, hidden fields from the query, settings and session, no connection string'
 
 open "$B?UserId=U1&GroupID=G1&SessionId=S1&Link=3"
 expect hidKey=S1 hidBackOffice=http://localhost/BackOffice3/
 open "$B?UserId=U1&GroupID=G1"
 expect hidKey= hidBackOffice=http://localhost/BackOffice/ hidParam1= hidParam2=
-result 'A. SessionId in place of Key; Link=3 the third address, no Link the first'
+result 'by link: SessionId in place of Key; Link=3 the third address, no Link the first'
 
 open "$B" -d UserId=U2 -d GroupID=G1 -d Product=FO -d Key=K2 -d Link=3 -d x=1
 expect hidUserId=U2 hidGroupID=G1 hidProductType=FO hidKey=K2 hidBackOffice=http://localhost/BackOffice3/ \
     hidParam1=K2 hidParam2=3 hidDietSession=DS-U2-G1-A
 lists; logged 'Page_Load | Request: UserId|GroupID|Product|Key|Link|x$'
-result 'B. opened by form post: hidden fields from the posted values, posted names in the log'
+result 'opened by form post: hidden fields from the posted values, posted names in the log'
 
 open "$B" -d UserId=U1 -d GroupID=G1 -d SessionId=S2
 expect hidKey=S2 hidBackOffice=http://localhost/BackOffice/ hidParam1= hidParam2=
-result 'B. SessionId in place of Key; no Link the first address'
+result 'by form post: SessionId in place of Key; no Link the first address'
 
 open "$B?UserId=U1&GroupID=G1"
 STATE=$(grep -o 'id="__[A-Z]*" value="[^"]*"' <<< "$PAGE" | sed 's/id="\(__[A-Z]*\)" value="\(.*\)"/\1=\2/')
@@ -55,15 +55,15 @@ open "$B?UserId=U1&GroupID=G1" "${POST[@]}" -d cmbProduct=CD -d cmbFY=2025-2026
 has 'selected="selected" value="CD"'
 open "$B?UserId=U1&GroupID=G1" "${POST[@]}" -d cmbProduct=CD -d cmbFY=2025-2026 -d btnReset=Reset
 has 'selected="selected" value="EQ"'; has 'selected="selected" value="2026-2027"'
-result 'C. Reset brings both lists back to their first item'
+result 'Reset brings both lists back to their first item'
 
 signin 'UserId=U9&GroupID=G1'
 expect hidUserId=U9 hidDietSession=; lists; logged 'Load | No Diet session for user U9 in group G1'
-result 'D. a user with no session gets the page, hidDietSession empty, the error in the log'
+result 'a user with no session gets the page, hidDietSession empty, the error in the log'
 
 rm "$TMP/jar"; open "$B?UserId=U1&GroupID=G1"
 expect hidUserId=U1 hidOdinDB= hidDietSession=; logged 'Page_Load | System.NullReferenceException'
-result 'D. a visitor who has not signed in gets the page, the error in the log'
+result 'a visitor who has not signed in gets the page, the error in the log'
 
 echo "$PASS passed, $FAIL failed"
 [ "$FAIL" = 0 ] || { cat "$TMP/site.log"; exit 1; }
